@@ -29,7 +29,7 @@ public class BackbuttonManager : MonoBehaviour
             isBackPressed = true;
             
             // Routes by scene name; in a scene matching none of these names the flag stays set.
-            if (Application.loadedLevelName.Contains("Level_"))
+            if (Application.loadedLevelName.Contains("Level_") || Application.loadedLevelName.Contains("Speed_"))
             {
                 GameObject.Find("HUD(Clone)").SendMessage("OnPauseClicked");
             }

@@ -299,7 +299,7 @@ public class HUD : MonoBehaviour {
             UDServices.ShowUnityVideoAd();
         }
         else
-          if ((++Intro.InterstitialInterval) % 2 == 0)
+          if (Intro.InterstitialInterval % 2 == 0)
         {
             UDServices.ShowInterstitial();
         }

@@ -24,10 +24,20 @@ public class RatusManager {
 	
 	public static void RateNow() {
 		HAS_RATED = true;
+		#if UNITY_ANDROID
+		Application.OpenURL(GAME_MARKET_URL);
+		#else
+		Application.OpenURL(GAME_HTTP_URL);
+		#endif
 	}
 
 
 	public static void MoreGames() {
+		#if UNITY_ANDROID
+		Application.OpenURL(MORE_GAMES_MARKET_URL);
+		#else
+		Application.OpenURL(MORE_GAMES_HTTP_URL);
+		#endif
 	}
 
     public static int Counter=0;

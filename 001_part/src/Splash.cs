@@ -16,6 +16,7 @@ public class Splash : MonoBehaviour {
 		if (Game.GamePlayCount==0) {
 			Game.IsSoundEnabled=true;
 			Game.CurrentControls=ControlScheme.SteeringLeft;
+			Game.VideoAdCounter=2;
 		}		
 		Game.GamePlayCount++;
 		// Resets the intro music so it starts again from the beginning.

@@ -41,7 +41,7 @@ public class UDServices : MonoBehaviour {
 
 	public static AdRequest request;
 
-	[HideInInspector] public static string CallbackFunction;
+	[HideInInspector] public static string CallbackFunction=string.Empty;
 	public static GameObject CallbackGO;
 
 	void Start() {		
@@ -64,6 +64,9 @@ public class UDServices : MonoBehaviour {
 		BannerTop.Hide();
         BannerRect.LoadAd(request);
         BannerRect.Hide();
+		NativeBannerTop = new NativeExpressAdView("YOUR_ADMOB_NATIVE_UNIT_ID", new AdSize(320, 80), AdPosition.Top);
+		NativeBannerTop.LoadAd(request);
+		NativeBannerTop.Hide();
 
 		Interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
 		Interstitial.LoadAd(request);
@@ -79,7 +82,7 @@ public class UDServices : MonoBehaviour {
 
 	private void Vungle_onAdFinishedEvent (AdFinishedEventArgs obj)	{
 		if (obj.IsCompletedView && CallbackFunction != string.Empty) {
-			CallbackGO.SendMessage(CallbackFunction);
+			CallbackGO.SendMessage(CallbackFunction,true);
 			CallbackFunction = string.Empty;
 			CallbackGO = null;
 		}
@@ -202,9 +205,15 @@ public class UDServices : MonoBehaviour {
 	}
 
 	public static void ShowNativeBanner() {
+		#if (UNITY_ANDROID || UNITY_IOS)
+		NativeBannerTop.Show();
+		#endif
 	}
 
 	public static void HideNativeBanner() {
+		#if (UNITY_ANDROID || UNITY_IOS)
+		NativeBannerTop.Hide();
+		#endif
 	}
 
 	public static void ShowNativeRect() {

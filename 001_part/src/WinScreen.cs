@@ -24,6 +24,10 @@ public class WinScreen : MonoBehaviour {
 		lblTotalDistance.Commit();
 
 		BackbuttonManager.isBackPressed=false;
+		// The rate screen comes up on every RateUsInterval-th win screen until the player rates.
+		if (++RatusManager.Counter%RatusManager.RateUsInterval==0 && !RatusManager.HAS_RATED) {
+			ShowRateScreen();
+		}
 		// The score count-up starts from a tenth of the final score.
 		temp=Level.Score/10;
 		if (Game.IsSoundEnabled) {
@@ -50,12 +54,12 @@ public class WinScreen : MonoBehaviour {
 		if (Level.Stars>=3) {
 			stars[2].gameObject.SetActive(true);
 		}
-		// Intro.InterstitialInterval is advanced here, and advanced again when the first test
-		// fails, before it is read a second time.
+		// Intro.InterstitialInterval is advanced once here: a video every 4th time, else an
+		// interstitial every 2nd.
 		if (++Intro.InterstitialInterval%4==0) {
 			UDServices.ShowUnityVideoAd();
 		}		
-		else if (++Intro.InterstitialInterval%2==0) {
+		else if (Intro.InterstitialInterval%2==0) {
 			UDServices.ShowInterstitial();
 		}		
 	}
@@ -169,11 +173,11 @@ public class WinScreen : MonoBehaviour {
 	}
 
 	void OnRetryClicked () {
-		// Uses the same ad counter and callback as Next.
+		// Uses the same ad counter as Next; a finished video calls this method again.
 		if (--Game.VideoAdCounter==0) {
 			Game.VideoAdCounter=2;
 			UDServices.CallbackGO=this.gameObject;
-			UDServices.CallbackFunction="LoadNextLevel";	
+			UDServices.CallbackFunction="OnRetryClicked";	
 			int toss=UnityEngine.Random.Range(1,5);
 			if (toss<=3) {
 				//Show Admob
@@ -199,7 +203,7 @@ public class WinScreen : MonoBehaviour {
 		if (--Game.VideoAdCounter==0) {
 			Game.VideoAdCounter=2;
 			UDServices.CallbackGO=this.gameObject;
-			UDServices.CallbackFunction="LoadNextLevel";
+			UDServices.CallbackFunction="OnMenuClicked";
 			int toss=UnityEngine.Random.Range(1,5);
 			if (toss<=3) {
 				//Show Admob
@@ -258,8 +262,10 @@ public class WinScreen : MonoBehaviour {
 
 
 	void ShowAchievements () {
+		Social.ShowAchievementsUI();
 	}
 
 	void ShowLeaderboards () {
+		Social.ShowLeaderboardUI();
 	}
 }
