@@ -25,23 +25,23 @@ public class TizenAdTests
 
     public TizenAdTests()
     {
-        // A fresh provider and a native library that is not initialised, for every test.
+        // A fresh provider on a freshly initialised native library, for every test.
         typeof(AdProvider).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         AdProvider.Plugin_deinitadlib();
         ads = AdProvider.Instance;
+        ads.InitAdlib("site", "ns", "url", "conf");
     }
 
     [Fact]
-    public void SetUpInitialisesTargetsAndDeinitialises()
+    public void SetUpTargetsDeinitialisesAndInitialisesAgain()
     {
-        Assert.Equal(ErrorType.ADLIB_AD_ADLIB_NOT_INITIALIZED, ads.AddInterstitialAd());
-        Assert.Equal(Ok, ads.InitAdlib("site", "ns", "url", "conf"));
         ads.SetAge(30);
         ads.SetGender(GenderPreference.ADLIB_GENDER_MALE);
-        ads.SetLocation("Seoul");
         ads.SetInterests("cars");
-        Assert.Equal(Ok, ads.AddInterstitialAd());
         Assert.Equal(Ok, ads.DeinitAdlib());
+        Assert.Equal(ErrorType.ADLIB_AD_ADLIB_NOT_INITIALIZED, ads.AddInterstitialAd());
+        Assert.Equal(Ok, ads.InitAdlib("site", "ns", "url", "conf"));
+        Assert.Equal(Ok, ads.AddInterstitialAd());
         // The listener map is gone after DeinitAdlib, so a second call fails inside and maps to INTERNAL_ERROR.
         Assert.Equal(ErrorType.ADLIB_AD_INTERNAL_ERROR, ads.DeinitAdlib());
     }
@@ -49,7 +49,6 @@ public class TizenAdTests
     [Fact]
     public void BannerLoadsForItsListenerAndTakesItsSettings()
     {
-        ads.InitAdlib("site", "ns", "url", "conf");
         Assert.Equal(Ok, ads.AddBannerAd(BannerAdSize.BANNER_AD_SIZE_SMALL, out IntPtr banner));
         Assert.NotEqual(IntPtr.Zero, banner);
         Assert.Equal(Ok, ads.SetBannerAdListener(banner, listener));
@@ -67,7 +66,6 @@ public class TizenAdTests
     [Fact]
     public void InterstitialLoadsThenOpensAndCloses()
     {
-        ads.InitAdlib("site", "ns", "url", "conf");
         Assert.Equal(Ok, ads.AddInterstitialAd());
         Assert.Equal(Ok, ads.SetInterstitialAdListener(listener));
         Assert.Equal(ErrorType.ADLIB_AD_INVALID_REQUEST, ads.InterstitialAdShow());
@@ -80,7 +78,6 @@ public class TizenAdTests
     [Fact]
     public void LibraryErrorsComeBackUnchanged()
     {
-        ads.InitAdlib("site", "ns", "url", "conf");
         Assert.Equal(ErrorType.ADLIB_AD_INVALID_PARAMETERS, ads.AddBannerAd((BannerAdSize)12, out _));
         ads.AddBannerAd(BannerAdSize.BANNER_AD_SIZE_BIG, out IntPtr banner);
         Assert.Equal(ErrorType.ADLIB_AD_INVALID_PARAMETERS, ads.BannerAdSetPosition(banner, (BannerAdPosition)7));
@@ -91,23 +88,26 @@ public class TizenAdTests
         Assert.Equal(ErrorType.ADLIB_AD_INVALID_REQUEST, ads.InterstitialAdLoad());
     }
 
+    static Ad_PluginResponse Response(int handle, int code, ErrorType error = Ok) =>
+        new Ad_PluginResponse { handle = new IntPtr(handle), responsecode = code, error = error };
+
     [Fact]
     public void CallbacksReachTheListenerOfTheirHandleByResponseCode()
     {
         var other = new Recorder();
         ads.SetBannerAdListener(new IntPtr(1), listener);
         ads.SetBannerAdListener(new IntPtr(2), other);
-        ads.PluginBannerCallbackHandler(new Ad_PluginResponse { handle = new IntPtr(2), responsecode = 2, error = ErrorType.ADLIB_AD_NO_FILL_ERROR });
-        ads.PluginBannerCallbackHandler(new Ad_PluginResponse { handle = new IntPtr(1), responsecode = 3 });
-        ads.PluginBannerCallbackHandler(new Ad_PluginResponse { handle = new IntPtr(1), responsecode = 1 });
-        ads.PluginBannerCallbackHandler(new Ad_PluginResponse { handle = new IntPtr(1), responsecode = 4 });
+        ads.PluginBannerCallbackHandler(Response(2, 2, ErrorType.ADLIB_AD_NO_FILL_ERROR));
+        ads.PluginBannerCallbackHandler(Response(1, 3));
+        ads.PluginBannerCallbackHandler(Response(1, 1));
+        ads.PluginBannerCallbackHandler(Response(1, 4));
         Assert.Equal(new[] { "clicked 1", "loaded 1" }, listener.Heard);
         Assert.Equal(new[] { "failed 2 ADLIB_AD_NO_FILL_ERROR" }, other.Heard);
 
         var interstitial = new Recorder();
         ads.SetInterstitialAdListener(interstitial);
         for (int code = 1; code <= 5; code++)
-            ads.PluginInterstitialCallbackHandler(new Ad_PluginResponse { responsecode = code, error = ErrorType.ADLIB_AD_NETWORK_ERROR });
+            ads.PluginInterstitialCallbackHandler(Response(0, code, ErrorType.ADLIB_AD_NETWORK_ERROR));
         Assert.Equal(new[] { "loaded 0", "failed 0 ADLIB_AD_NETWORK_ERROR", "opened", "closed" }, interstitial.Heard);
     }
 }
