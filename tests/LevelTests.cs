@@ -35,9 +35,14 @@ public class LevelTests : HostTest
         Host.Frame();
         Assert.Equal(-1f, HUD.Horizontal);
         Assert.True(s.Car.transform.eulerAngles.y > 180f);
+        Host.Run(10f);
+        float y = s.Car.transform.eulerAngles.y;
+        Host.Run(2f);
+        Assert.Equal(y, s.Car.transform.eulerAngles.y, 1);
 
         Host.Touches.Add(Reverse);
         Host.Run(0.04f);
+        Assert.True(s.Car.transform.eulerAngles.y > y);
         Assert.True(tail.enabled);
         Assert.Equal(Color.white, tail.color);
         Host.Touches[0] = Brake;
@@ -169,8 +174,10 @@ public class LevelTests : HostTest
         s.Hud.SendMessage("YesTOwatchVideo");
         Assert.Equal(1, Shown("Vungle"));
         Assert.Equal("1", s.Hud.lblHP.text);
-        Assert.True(s.Hud.hps[0].gameObject.activeSelf);
         Assert.False(s.Hud.RevivePopup.activeSelf);
+        Host.Run(0.5f);
+        Hit(s);
+        Assert.Equal("0", s.Hud.lblHP.text);
     }
 
     [Fact]

@@ -70,6 +70,7 @@ public class ScreenTests : HostTest
             WinScene().SendMessage(click);
             Assert.Equal(scene, Application.loadedLevelName);
             Assert.Equal(5, Level.Number);
+            Assert.Equal(2, Game.VideoAdCounter);
         }
         Assert.Equal(2, Shown("Vungle"));
     }
@@ -165,7 +166,7 @@ public class ScreenTests : HostTest
         Services();
         Host.Frame();
         Assert.Contains("GoogleAnalytics.StartSession", Host.Calls);
-        foreach (var banner in new[] { UDServices.BannerTop, UDServices.BannerRect, UDServices.NativeBannerTop })
+        foreach (var banner in new[] { UDServices.BannerTop, UDServices.BannerBottom, UDServices.BannerRect, UDServices.NativeBannerTop })
             Assert.True(banner.IsLoaded && !banner.IsShown);
         Assert.True(Advertisement.IsReady() && Vungle.isAdvertAvailable());
 

@@ -27,9 +27,10 @@ public class CarController : MonoBehaviour {
 			float speed=HUD.IsAccelerating ? MaxSpeed : HUD.IsReversing ? -MaxSpeed : 0f;
 			body.velocity=Vector3.Lerp(body.velocity,transform.forward*speed,2f*Time.deltaTime);
 		}
-		if (body.velocity.sqrMagnitude>0) {
-			transform.Rotate(0,HUD.Horizontal*TurnSpeed*Time.deltaTime,0);
-		}
+		// Turns by the speed along the heading, as a share of MaxSpeed: not at all when stopped, and
+		// the other way in reverse.
+		float share=Vector3.Dot(body.velocity,transform.forward)/MaxSpeed;
+		transform.Rotate(0,HUD.Horizontal*TurnSpeed*share*Time.deltaTime,0);
 
 		if (HUD.IsReversing!=wasReversing) {
 			wasReversing=HUD.IsReversing;

@@ -463,7 +463,7 @@ public class HUD : MonoBehaviour {
         {
             if (ChapterSelection.isParkingLevel)
             {
-                SetHP(1);
+                GameObject.Find("Level").SendMessage("OnVehHit", 1);
                 GameObject.Find("Level").SendMessage("DisableRearCamera", true);
                 RevivePopup.SetActive(false);
             }

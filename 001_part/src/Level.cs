@@ -56,6 +56,7 @@ public class Level : MonoBehaviour {
 
 	void OnVehHit (int hp) {
 		this.hp=hp;
+		Car.GetComponent<Vehicle>().HP=hp;
 		GameObject.Find("HUD(Clone)").SendMessage("SetHP",hp);
 	}
 

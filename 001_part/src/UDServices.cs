@@ -62,6 +62,8 @@ public class UDServices : MonoBehaviour {
 
         BannerTop.LoadAd(request);
 		BannerTop.Hide();
+		BannerBottom.LoadAd(request);
+		BannerBottom.Hide();
         BannerRect.LoadAd(request);
         BannerRect.Hide();
 		NativeBannerTop = new NativeExpressAdView("YOUR_ADMOB_NATIVE_UNIT_ID", new AdSize(320, 80), AdPosition.Top);

@@ -173,11 +173,11 @@ public class WinScreen : MonoBehaviour {
 	}
 
 	void OnRetryClicked () {
-		// Uses the same ad counter as Next; a finished video calls this method again.
+		// Uses the same ad counter as Next; a finished video calls ReloadLevel.
 		if (--Game.VideoAdCounter==0) {
 			Game.VideoAdCounter=2;
 			UDServices.CallbackGO=this.gameObject;
-			UDServices.CallbackFunction="OnRetryClicked";	
+			UDServices.CallbackFunction="ReloadLevel";	
 			int toss=UnityEngine.Random.Range(1,5);
 			if (toss<=3) {
 				//Show Admob
@@ -188,12 +188,16 @@ public class WinScreen : MonoBehaviour {
 			}		
 		}
 		else {
+			ReloadLevel();
+		}
+	}
+
+	void ReloadLevel () {
 		if (ChapterSelection.isParkingLevel) {
 			Loader.LoadLevel("Level_"+Level.Number);
 		}
 		else {
 			Loader.LoadLevel("Speed_"+Level.Number);
-		}
 		}
 	}
 
@@ -203,7 +207,7 @@ public class WinScreen : MonoBehaviour {
 		if (--Game.VideoAdCounter==0) {
 			Game.VideoAdCounter=2;
 			UDServices.CallbackGO=this.gameObject;
-			UDServices.CallbackFunction="OnMenuClicked";
+			UDServices.CallbackFunction="LoadLevelSelect";
 			int toss=UnityEngine.Random.Range(1,5);
 			if (toss<=3) {
 				//Show Admob
@@ -214,12 +218,16 @@ public class WinScreen : MonoBehaviour {
 			}
 		}
 		else {
+			LoadLevelSelect();
+		}
+	}
+
+	void LoadLevelSelect () {
 		if (ChapterSelection.isParkingLevel) {
 			Loader.LoadLevel("03_1 LevelSelect");
 		}
 		else {
 			Loader.LoadLevel("03_2 LevelSelect");			
-		}
 		}
 	}
 

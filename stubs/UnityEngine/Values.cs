@@ -39,6 +39,8 @@ namespace UnityEngine
 
         public static float Distance(Vector3 a, Vector3 b) => (float)System.Math.Sqrt((a - b).sqrMagnitude);
 
+        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp(t, 0f, 1f);
 
         public override string ToString() => "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
