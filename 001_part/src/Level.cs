@@ -21,8 +21,6 @@ public class Level : MonoBehaviour {
 	public GameObject RearCamera;
 	public GameObject Car;
 
-	private int hp;
-
 	// Runs before HUD.Start, which shows the timer and laps set here.
 	void Awake () {
 		isLevelComplete=false;
@@ -35,7 +33,6 @@ public class Level : MonoBehaviour {
 	}
 
 	void Start () {
-		hp=Car.GetComponent<Vehicle>().HP;
 		ToggleSound();
 		if (!ChapterSelection.isParkingLevel) {
 			Car.GetComponent<CarController>().enabled=false;
@@ -55,7 +52,6 @@ public class Level : MonoBehaviour {
 	}
 
 	void OnVehHit (int hp) {
-		this.hp=hp;
 		Car.GetComponent<Vehicle>().HP=hp;
 		GameObject.Find("HUD(Clone)").SendMessage("SetHP",hp);
 	}
@@ -70,6 +66,7 @@ public class Level : MonoBehaviour {
 		}
 		isLevelComplete=true;
 		if (ChapterSelection.isParkingLevel) {
+			int hp=Car.GetComponent<Vehicle>().HP;
 			Stars=hp<1 ? 1 : hp;
 			Score=hp*1000;
 		}
