@@ -42,8 +42,8 @@ public class TizenAdTests
         Assert.Equal(ErrorType.ADLIB_AD_ADLIB_NOT_INITIALIZED, ads.AddInterstitialAd());
         Assert.Equal(Ok, ads.InitAdlib("site", "ns", "url", "conf"));
         Assert.Equal(Ok, ads.AddInterstitialAd());
-        // The listener map is gone after DeinitAdlib, so a second call fails inside and maps to INTERNAL_ERROR.
-        Assert.Equal(ErrorType.ADLIB_AD_INTERNAL_ERROR, ads.DeinitAdlib());
+        ads.SetBannerAdListener(new IntPtr(1), listener);
+        Assert.Equal(Ok, ads.DeinitAdlib());
     }
 
     [Fact]

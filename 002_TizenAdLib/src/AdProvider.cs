@@ -152,7 +152,7 @@ namespace Tizen.AdLib {
 			// Listeners are dropped before the native shutdown, so they are gone even if that call
 			// fails or throws.
 			banneradListeners.Clear();
-			banneradListeners = null;
+			banneradListeners = new Dictionary<IntPtr, Tizen.AdLib.BannerAdListener>();
 			return Plugin_deinitadlib();
 		}
 		catch (System.Exception e)
