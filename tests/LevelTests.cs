@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class LevelTests : HostTest
@@ -114,14 +115,15 @@ public class LevelTests : HostTest
         Until(19f);
         Assert.Equal("1", s.Hud.LevelTime.text);
 
-        // A finished rewarded video (Unity Ads first) gives 11 seconds; No loses the level.
-        Seed(() => UnityEngine.Random.Range(0, 5) > 2);
+        // A finished rewarded video (Unity Ads first) gives 11 seconds; a skipped one loses the level.
+        Seed(() => UnityEngine.Random.Range(0, 5) > 2 && UnityEngine.Random.Range(0, 5) > 2);
         s.Hud.SendMessage("YesTOwatchVideo");
         Assert.Equal(1, Shown("Advertisement.Show"));
         Host.Frame();
         Assert.Equal("11", s.Hud.LevelTime.text);
         Assert.False(s.Hud.RevivePopup.activeSelf);
-        s.Hud.SendMessage("NoTOwatchVideo");
+        Advertisement.Result = ShowResult.Skipped;
+        s.Hud.SendMessage("YesTOwatchVideo");
         Assert.True(Level.isLevelFailed);
     }
 

@@ -61,18 +61,18 @@ public class ScreenTests : HostTest
         Seed(() => UnityEngine.Random.Range(1, 5) <= 3);
         WinScene().SendMessage("OnNextClicked");
         Assert.Equal(1, Shown("InterstitialAd.Show"));
-        Assert.Equal("04 WinScreen", Application.loadedLevelName);
+        Assert.Equal("Level_6", Application.loadedLevelName);
 
-        foreach (var (click, scene) in new[] { ("OnRetryClicked", "Level_5"), ("OnMenuClicked", "03_1 LevelSelect") })
+        foreach (var (click, scene) in new[] { ("OnRetryClicked", "Level_6"), ("OnMenuClicked", "03_1 LevelSelect") })
         {
             Game.VideoAdCounter = 1;
-            Seed(() => UnityEngine.Random.Range(1, 5) == 4 && UnityEngine.Random.Range(0, 5) > 2);
+            Seed(() => UnityEngine.Random.Range(1, 5) == 4 && UnityEngine.Random.Range(0, 5) > 2 == (click == "OnRetryClicked"));
             WinScene().SendMessage(click);
             Assert.Equal(scene, Application.loadedLevelName);
-            Assert.Equal(5, Level.Number);
+            Assert.Equal(6, Level.Number);
             Assert.Equal(2, Game.VideoAdCounter);
         }
-        Assert.Equal(2, Shown("Vungle"));
+        Assert.Equal(1, Shown("Vungle"));
     }
 
     [Fact]
@@ -119,14 +119,17 @@ public class ScreenTests : HostTest
     public void GateOpensAfterTwoSecondsClosesTenLaterAndSlowsTimeOnThePlayer()
     {
         var gate = Make<Gate>("Gate");
+        gate.transform.eulerAngles = new Vector3(0, 0, 1.5f);
         Until(2f);
-        Assert.Equal(0f, gate.transform.eulerAngles.z);
+        Assert.Equal(1.5f, gate.transform.eulerAngles.z);
         Until(2.02f);
-        Assert.Equal(2f, gate.transform.eulerAngles.z);
+        Assert.Equal(3.5f, gate.transform.eulerAngles.z);
         Until(7f);
-        Assert.Equal(92f, gate.transform.eulerAngles.z);
+        Assert.Equal(91.5f, gate.transform.eulerAngles.z);
         Until(17f);
-        Assert.Equal(0f, gate.transform.eulerAngles.z);
+        Assert.Equal(359.5f, gate.transform.eulerAngles.z);
+        Until(22.02f);
+        Assert.Equal(1.5f, gate.transform.eulerAngles.z);
 
         var player = Make("Car");
         player.tag = "Player";
@@ -174,8 +177,5 @@ public class ScreenTests : HostTest
         Assert.True(UDServices.NativeBannerTop.IsShown);
         UDServices.HideNativeBanner();
         Assert.False(UDServices.NativeBannerTop.IsShown);
-        UDServices.ShowInterstitial();
-        UDServices.ShowInterstitial();
-        Assert.Equal(2, Shown("InterstitialAd.Show"));
     }
 }

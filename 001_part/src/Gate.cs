@@ -23,7 +23,7 @@ public class Gate : MonoBehaviour {
         {
             // Steps 2 degrees every 0.1 s until past 90, so a full swing takes about 46 steps, or
             // 4.6 s.
-            if (transform.eulerAngles.z <= 90)
+            if (Mathf.DeltaAngle(0, transform.eulerAngles.z) <= 90)
                 transform.Rotate(0, 0, 2.0f);
             else
                 CancelInvoke("OpenCloseGate");
@@ -32,7 +32,7 @@ public class Gate : MonoBehaviour {
 
         if (GateShouldClose)
         {
-            if (transform.eulerAngles.z >= 1)
+            if (Mathf.DeltaAngle(0, transform.eulerAngles.z) >= 1)
                 transform.Rotate(0, 0, -2.0f);
             else
                 CancelInvoke("OpenCloseGate");

@@ -464,7 +464,7 @@ public class HUD : MonoBehaviour {
             if (ChapterSelection.isParkingLevel)
             {
                 GameObject.Find("Level").SendMessage("OnVehHit", 1);
-                GameObject.Find("Level").SendMessage("DisableRearCamera", true);
+                GameObject.Find("Level").SendMessage("DisableRearCamera", false);
                 RevivePopup.SetActive(false);
             }
             else

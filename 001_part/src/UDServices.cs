@@ -83,12 +83,17 @@ public class UDServices : MonoBehaviour {
 	}
 
 	private void Vungle_onAdFinishedEvent (AdFinishedEventArgs obj)	{
-		if (obj.IsCompletedView && CallbackFunction != string.Empty) {
-			CallbackGO.SendMessage(CallbackFunction,true);
+		SendCallback(obj.IsCompletedView);
+    }
+
+	// Hands the end of an ad, true when it was watched to the end, to the method waiting for it.
+	static void SendCallback(bool status) {
+		if (CallbackFunction != string.Empty) {
+			CallbackGO.SendMessage(CallbackFunction,status);
 			CallbackFunction = string.Empty;
 			CallbackGO = null;
 		}
-    }
+	}
 
 	public static void TrackGAEvent(string category, string action, string label) {
 		GoogleAnalyticsV4.instance.LogEvent(category, action, label, 0);
@@ -104,6 +109,7 @@ public class UDServices : MonoBehaviour {
 			else if (Advertisement.IsReady()) {
 				Advertisement.Show("rewardedVideo", new ShowOptions() {			
 					resultCallback=result=>{				
+						SendCallback(result==ShowResult.Finished);
 					}
 				});	
 			}
@@ -114,6 +120,7 @@ public class UDServices : MonoBehaviour {
 		if (Advertisement.IsReady()) {
 			Advertisement.Show("rewardedVideo", new ShowOptions() {			
 				resultCallback=result=>{			
+					SendCallback(result==ShowResult.Finished);
 				}
 			});
 		}
@@ -135,7 +142,7 @@ public class UDServices : MonoBehaviour {
 			if (Advertisement.IsReady()) {
 				Advertisement.Show("rewardedVideo", new ShowOptions() {
 					resultCallback=result=>{
-						CallbackGO.SendMessage(CallbackFunction,true);
+						SendCallback(result==ShowResult.Finished);
 					}
 				});
 			}
@@ -160,7 +167,7 @@ public class UDServices : MonoBehaviour {
 		else if (Advertisement.IsReady()) {
 			Advertisement.Show("rewardedVideo", new ShowOptions() {
 				resultCallback=result=>{
-					CallbackGO.SendMessage(CallbackFunction,true);
+					SendCallback(result==ShowResult.Finished);
 				}
 			});
 		}
@@ -204,6 +211,7 @@ public class UDServices : MonoBehaviour {
 		Interstitial.Show();
 		Interstitial.LoadAd(request);
 		#endif
+		SendCallback(true);
 	}
 
 	public static void ShowNativeBanner() {

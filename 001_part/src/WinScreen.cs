@@ -128,8 +128,8 @@ public class WinScreen : MonoBehaviour {
 
 			Game.VideoAdCounter=2;
 			UDServices.CallbackGO=this.gameObject;
-			// LoadNextLevel is the method a finished Vungle view will call through SendMessage on
-			// this object.
+			// LoadNextLevel is the method the ad's end will call through SendMessage on this
+			// object.
 			UDServices.CallbackFunction="LoadNextLevel";
 			// Range(1,5) returns 1 to 4, so the interstitial comes up 3 times in 4.
 			int toss=UnityEngine.Random.Range(1,5);
@@ -173,7 +173,7 @@ public class WinScreen : MonoBehaviour {
 	}
 
 	void OnRetryClicked () {
-		// Uses the same ad counter as Next; a finished video calls ReloadLevel.
+		// Uses the same ad counter as Next; the ad's end calls ReloadLevel.
 		if (--Game.VideoAdCounter==0) {
 			Game.VideoAdCounter=2;
 			UDServices.CallbackGO=this.gameObject;

@@ -1,5 +1,5 @@
-// Stand-in for Unity Ads: Initialize makes it ready; Show is kept in Host.Calls and reports the
-// video as finished.
+// Stand-in for Unity Ads: Initialize makes it ready; Show is kept in Host.Calls and reports
+// Result, finished unless a test sets it.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,6 +20,8 @@ namespace UnityEngine.Advertisements
     {
         static bool ready;
 
+        public static ShowResult Result = ShowResult.Finished;
+
         public static void Initialize(string gameId) { ready = true; }
 
         public static bool IsReady() => ready;
@@ -27,9 +29,13 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions showOptions)
         {
             Host.Call("Advertisement.Show " + placementId);
-            showOptions.resultCallback(ShowResult.Finished);
+            showOptions.resultCallback(Result);
         }
 
-        internal static void Reset() { ready = false; }
+        internal static void Reset()
+        {
+            ready = false;
+            Result = ShowResult.Finished;
+        }
     }
 }
