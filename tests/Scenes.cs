@@ -18,7 +18,7 @@ public abstract class HostTest
         BackbuttonManager.isBackPressed = false;
         UDServices.CallbackFunction = string.Empty;
         Intro.InterstitialInterval = 0;
-        RatusManager.Counter = 0;
+        RateUsManager.Counter = 0;
         HUD.Horizontal = 0;
     }
 

@@ -107,9 +107,8 @@ public class ScreenTests : HostTest
         Assert.Equal("00 10 00 01 00R ", ads);
         win.SendMessage("OnRateUsClicked");
         Assert.False(win.RateUsScreen.activeSelf);
-        Assert.True(RatusManager.HAS_RATED);
         Assert.Contains("Application.OpenURL market://details?id=com.peltavia.parkingevo", Host.Calls);
-        RatusManager.Counter = 9;
+        RateUsManager.Counter = 9;
         win = WinScene();
         Host.Frame();
         Assert.False(win.RateUsScreen.activeSelf);

@@ -25,7 +25,7 @@ public class WinScreen : MonoBehaviour {
 
 		BackbuttonManager.isBackPressed=false;
 		// The rate screen comes up on every RateUsInterval-th win screen until the player rates.
-		if (++RatusManager.Counter%RatusManager.RateUsInterval==0 && !RatusManager.HAS_RATED) {
+		if (++RateUsManager.Counter%RateUsManager.RateUsInterval==0 && !RateUsManager.HAS_RATED) {
 			ShowRateScreen();
 		}
 		// The score count-up starts from a tenth of the final score.
@@ -233,7 +233,7 @@ public class WinScreen : MonoBehaviour {
 
 	void OnRateUsClicked () {
 		HideRateScreen();
-		RatusManager.RateNow();
+		RateUsManager.RateNow();
 	}
 
 	void ShowRateScreen () {
@@ -245,11 +245,11 @@ public class WinScreen : MonoBehaviour {
 	}
 
 	void OnShareClicked () {
-		RatusManager.Share();
+		RateUsManager.Share();
 	}
 
 	void OnMoreGamesClicked () {
-		RatusManager.MoreGames();
+		RateUsManager.MoreGames();
 	}
 
 	void OnFBClicked () {

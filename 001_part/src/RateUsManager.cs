@@ -5,7 +5,7 @@
 using UnityEngine;
 using UnityEngine.U2D;
 
-public class RatusManager {
+public class RateUsManager {
 
 	public const int RateUsInterval = 5;
 	private const string GAME_HTTP_URL = "https://play.google.com/store/apps/details?id=com.peltavia.parkingevo";
