@@ -577,11 +577,11 @@ public class HUD : MonoBehaviour {
     }
     
     /// <summary>
-    /// cl is shown over TotalLaps, as in 2/3.
+    /// lap is shown over TotalLaps, as in 2/3.
     /// </summary>
-    void NextLapStarted(int cl)
+    void NextLapStarted(int lap)
     {   
-        txtLapNumber.text = cl + "/" + TotalLaps;
+        txtLapNumber.text = lap + "/" + TotalLaps;
         txtLapNumber.Commit();       
     }
     

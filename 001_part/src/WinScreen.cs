@@ -12,7 +12,7 @@ public class WinScreen : MonoBehaviour {
 
 	public Transform FinalScore;
 
-	private int temp;
+	private int shownScore;
 
 	public tk2dTextMesh lblTotalDistance;
 	
@@ -29,7 +29,7 @@ public class WinScreen : MonoBehaviour {
 			ShowRateScreen();
 		}
 		// The score count-up starts from a tenth of the final score.
-		temp=Level.Score/10;
+		shownScore=Level.Score/10;
 		if (Game.IsSoundEnabled) {
 			transform.gameObject.GetComponent<AudioSource>().Play();
 		}
@@ -70,53 +70,53 @@ public class WinScreen : MonoBehaviour {
 	/// </summary>
 	System.Collections.IEnumerator ShowScore () {
 		yield return new WaitForSeconds(0.02f);
-		temp+=10;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=10;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=25;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=25;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=45;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=45;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=75;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=75;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=110;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=110;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=150;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=150;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=175;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=175;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);		
-		temp+=210;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=210;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=430;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=430;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=75;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=75;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=110;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=110;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=150;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=150;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=175;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=175;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);		
-		temp+=210;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=210;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
-		temp+=430;
-		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=temp.ToString();
+		shownScore+=430;
+		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=shownScore.ToString();
 		yield return new WaitForSeconds(0.02f);
 
-		temp+=600;
+		shownScore+=600;
 		FinalScore.gameObject.GetComponent<tk2dTextMesh>().text=Level.Score.ToString();
 	}
 
