@@ -15,7 +15,7 @@ public class ChapterTips : MonoBehaviour {
               texttip[5] ="Help us to make more awesome content free by Rating us!"; 
               texttip[6] ="Like telraRix Gaming Studio on Facebook and Twitter!"; 
         // Random.Range with int arguments excludes the maximum, so index 0 to 6 is picked.
-        GetComponent<tk2dTextMesh>().text = ""+texttip[Random.Range(0,texttip.Length)];
+        GetComponent<tk2dTextMesh>().text = texttip[Random.Range(0,texttip.Length)];
 	}
 	
 	// Update is called once per frame

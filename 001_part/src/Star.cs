@@ -9,7 +9,7 @@ public class Star : MonoBehaviour {
 		sprite=GetComponent<tk2dSprite>();
 		// The sprite grows to full size over 0.35 s, spins 720 degrees in 0.15 s, and turns white
 		// with particles at 0.2 s.
-		GoTween tween=Go.to(sprite,0.35f, new GoTweenConfig()
+		Go.to(sprite,0.35f, new GoTweenConfig()
 			.vector3Prop("scale",new Vector3(1f,1f,1f)));
 		Invoke("ShowParticles",0.2f);
 		transform.eulerAnglesTo(0.15f,new Vector3(0,0,720));

@@ -352,7 +352,7 @@ namespace Tizen.AdLib {
 			Debug.LogError(e.Message);
 			// On an exception the handle is zero and the result is INTERNAL_ERROR, so callers must
 			// check the result before using the handle.
-			adhandle = new IntPtr(0);
+			adhandle = IntPtr.Zero;
 			return ErrorType.ADLIB_AD_INTERNAL_ERROR;
 		}
 		}
