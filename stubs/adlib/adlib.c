@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Tizen native ad library "adlib": every entry point that
- * 002_TizenAdLib/src/AdProvider.Native.cs imports, with the C layout of its structs.
+ * src/Tizen/AdLib/AdProvider.Native.cs imports, with the C layout of its structs.
  * No ad network is reached: it keeps the library's state (initialised or not, the
  * targeting values, each banner and the interstitial) and answers by it with the
  * library's error codes, calling the listeners back as an ad server's answer would.
